@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Uniformscaler : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+}
