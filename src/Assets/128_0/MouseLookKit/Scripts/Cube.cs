@@ -3,6 +3,18 @@ using UnityEngine;
 using UnityEngine.Animations;
 public partial class Cube : MonoBehaviour
 {
+    public GameObject player, CubeTracker;
+    public float rangeMIN, rangeMAX, trackingSpeed;
+    public bool IsCubeHeld;
+    float ReferenceCeiling, ReferenceFloor, Lastroundedpos;
+    InteractableController IC;
+    GameObject cam;
+    ParentConstraint PickupConstraint;
+    Rigidbody RB;
+    MouseLook ML;
+    Dictionary<float, Vector3> memory;
+    Vector3 nullposition;
+
     void Start()
     {
         //initializeing the various parts of the cube movement

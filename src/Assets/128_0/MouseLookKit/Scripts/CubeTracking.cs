@@ -2,6 +2,9 @@ using UnityEngine;
 
 public partial class CubeTracking : MonoBehaviour
 {
+    public float zPeak, zPickupOffset, zPeakOffset, Yboundry, Ypeak;
+    MouseLook Ml;
+
     // Start is called before the first frame update
     void Start()
     {

@@ -1,6 +1,10 @@
 using UnityEngine;
 public partial class InteractableController : MonoBehaviour
 {
+    public bool IsActivated;
+    public Collider Col;
+    MouseLook ML;
+
     void Start()
     {
         GameObject cam = GameObject.FindGameObjectWithTag("MainCamera");

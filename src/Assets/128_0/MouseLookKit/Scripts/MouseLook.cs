@@ -2,6 +2,12 @@ using UnityEngine;
 
 public partial class MouseLook : MonoBehaviour
 { 
+    public float MouseSensitivity, ReachDistance, Pubrotate;
+    public Transform playerbody;
+    public LayerMask interactable;
+    public RaycastHit rayinfo;
+    float xrotation;
+
     // Start is called before the first frame update
     void Start()
     {

@@ -2,6 +2,12 @@ using UnityEngine;
 
 public partial class Movement : MonoBehaviour
 {
+    public CharacterController controller;
+    public Transform groundcheck;
+    public LayerMask collidable;
+    public float speed, gravity;
+    Vector3 fallVelocity;
+
     public Movement() // Constructors
     {
         speed = 12f;
