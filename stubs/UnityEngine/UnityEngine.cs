@@ -67,7 +67,10 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { } // no renderer
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color)
+        {
+            // draws nothing: no renderer
+        }
     }
 
     public enum KeyCode { E }
