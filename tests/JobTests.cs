@@ -53,9 +53,10 @@ public class JobTests
         Run("0 0 0 0 E");
         Assert.True(scene.cube.IsCubeHeld);
         Assert.Same(Player, Box.parent);
-        Assert.Equal(new Quaternion(0, 0, 0, 0), Box.localRotation);
+        Assert.Equal(Quaternion.identity, Box.localRotation);
         Assert.Equal(RigidbodyConstraints.FreezeRotation, scene.cube.GetComponent<Rigidbody>().constraints);
-        Run("0 0 0 0", 5);
+        Run("0 0 0 0");
+        Assert.True(Aimed);
         Run("0 0 0 0 E");
         Assert.False(scene.cube.IsCubeHeld);
         Assert.Null(Box.parent);

@@ -52,13 +52,13 @@ public partial class Cube : MonoBehaviour
         
         
         } //checking if the interactable controller on the cube becomes activated, if so then E picks up the cube
-        if (IC.IsActivated == true)
+        else if (IC.IsActivated == true)
         {   //picking up the cube
             if (Input.GetKeyDown(KeyCode.E))
             {
                 IsCubeHeld = true;
                 transform.parent = player.transform; ;
-                transform.localRotation = new Quaternion(0, 0, 0, 0);
+                transform.localRotation = Quaternion.identity;
                
                 RB.constraints = RigidbodyConstraints.FreezeRotation;
                 Lastroundedpos = Mathf.Round(player.transform.position.x * 10f) / 10f;
