@@ -91,9 +91,9 @@ public partial class Cube : MonoBehaviour
             if (newpos != Lastroundedpos) {
              float IncreasingPos = Lastroundedpos;
                 float direction =0;
-                if (newpos > Lastroundedpos) { direction = 0.1f; }
+                if (newpos > Lastroundedpos) { direction = GameManager.distance; }
                 
-                if (newpos < Lastroundedpos) { direction = -0.1f; }
+                if (newpos < Lastroundedpos) { direction = -GameManager.distance; }
                 while(Checker==false)
                 {
                    IncreasingPos += direction;
@@ -137,7 +137,7 @@ public partial class Cube : MonoBehaviour
             
             while (scanning==false)
             {
-                ret = Mathf.Round((ret + 0.1f) * 10f) / 10f;
+                ret = Mathf.Round((ret + GameManager.distance) * 10f) / 10f;
                 if(memory[ret]!=nullposition)
                   {
                     scanning=true;
@@ -152,7 +152,7 @@ public partial class Cube : MonoBehaviour
            
             while (scanning == false)
             {
-                ret = Mathf.Round((ret - 0.1f) * 10f) / 10f;
+                ret = Mathf.Round((ret - GameManager.distance) * 10f) / 10f;
                 if (memory[ret] != nullposition)
                 {
                     scanning = true;
