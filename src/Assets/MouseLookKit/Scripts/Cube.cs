@@ -129,18 +129,18 @@ public partial class Cube : MonoBehaviour
 
     float findvaildspot(int dircetion, float initialX)
     {// I figured that using a while loop with a traversing then returining at the end because if will foce the code into this function and thus not do anything else
-        bool scanning = false;
+        bool found = false;
         float ret;
         if (dircetion > 0)
         {
             ret = Mathf.Ceil(initialX * 10f) / 10f;
             
-            while (scanning==false)
+            while (found==false)
             {
                 ret = Mathf.Round((ret + GameManager.distance) * 10f) / 10f;
                 if(memory[ret]!=nullposition)
                   {
-                    scanning=true;
+                    found=true;
                     return ret;
 
                 }
@@ -150,12 +150,12 @@ public partial class Cube : MonoBehaviour
         {
             ret = Mathf.Floor(initialX * 10f) / 10f;
            
-            while (scanning == false)
+            while (found == false)
             {
                 ret = Mathf.Round((ret - GameManager.distance) * 10f) / 10f;
                 if (memory[ret] != nullposition)
                 {
-                    scanning = true;
+                    found = true;
                     return ret;
 
                 }
