@@ -12,7 +12,6 @@ public partial class MouseLook : MonoBehaviour
     void Start()
     {
         
-Cursor.lockState = CursorLockMode.Locked;
         Cursor.lockState = CursorLockMode.Locked;
     }
 

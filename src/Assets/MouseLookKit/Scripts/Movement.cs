@@ -8,7 +8,7 @@ public partial class Movement : MonoBehaviour
     public float speed, gravity;
     Vector3 fallVelocity;
 
-    public Movement() // Constructors
+    public Movement()
     {
         speed = 12f;
         gravity = -9.1f;
